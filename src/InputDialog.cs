@@ -47,6 +47,7 @@ namespace pdfallinone
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
     }

@@ -16,8 +16,8 @@ namespace pdfallinone
         {
             SqlCommand cmd = new SqlCommand(Str, con);
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try { cmd.ExecuteNonQuery(); }
+            finally { con.Close(); }
         }
         public  DataSet FillDs(String Str)
         {
@@ -188,7 +188,7 @@ public string getemployeeinfo(string id)
         {
             System.Collections.ArrayList rs = new System.Collections.ArrayList();
 
-            if (pages == null || pages.Length == 0)
+            if (pages == null || pages.Trim().Length == 0)
             {
                 for (int i = 0; i < MaxPage; i++)
                 {
@@ -198,14 +198,14 @@ public string getemployeeinfo(string id)
             else
             {
                 // 逗号,空格,分号
-                string[] strs = pages.Split(new char[] { ',', ' ', ';' });
+                string[] strs = pages.Split(new char[] { ',', ' ', ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string cp in strs)
                 {
                     if (System.Text.RegularExpressions.Regex.IsMatch(cp, @"\d+-\d+"))//range
                     {
                         int start = int.Parse(cp.Split(new char[] { '-' })[0]);
                         int end = int.Parse(cp.Split(new char[] { '-' })[1]);
-                        if (start > end) return new int[1];
+                        if (start > end) { MessageBox.Show("please fill valid range eg: 1,3-7,8 "); continue; }
                         while (start <= end)
                         {
                             rs.Add(start - 1);
@@ -241,7 +241,7 @@ public string getemployeeinfo(string id)
             else
             {
                 // 逗号,空格,分号
-                string[] strs = pages.Split(new char[] { ',', ' ', ';' });
+                string[] strs = pages.Split(new char[] { ',', ' ', ';' }, StringSplitOptions.RemoveEmptyEntries);
 
 
                 foreach (string cp in strs)
@@ -253,7 +253,7 @@ public string getemployeeinfo(string id)
                         {
                             int start = int.Parse(cp.Split(new char[] { '-' })[0]);
                             int end = int.Parse(cp.Split(new char[] { '-' })[1]);
-                            if (start > end) return new int[1];
+                            if (start > end) throw new FormatException();
                             while (start <= end)
                             {
                                 rs.Add(start - 1);

@@ -13,7 +13,7 @@ namespace pdfallinone
     public class FormTests
     {
         // Answers the next modal form (InputBox or MessageBox): types text into its box, if it has one, then OK or Cancel.
-        internal static void Answer(string text, bool ok)
+        internal static Timer Answer(string text, bool ok)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -28,6 +28,7 @@ namespace pdfallinone
                     }
             };
             timer.Start();
+            return timer;
         }
 
         internal static string TempDir()
@@ -53,8 +54,10 @@ namespace pdfallinone
             form.AddFiles(new string[] { MakePdf(dir + "/a.pdf", 101, 102, 103), MakePdf(dir + "/b.pdf", 201, 202) });
             Assert.Equal("1-2", form.listView.Items[1].Text);
 
-            LabelEditEventArgs edit = new LabelEditEventArgs(0, "3,1");
+            Timer guard = Answer(null, true);
+            LabelEditEventArgs edit = new LabelEditEventArgs(0, "3, 1");
             form.listView_AfterLabelEdit(form.listView, edit);
+            guard.Stop();
             Assert.False(edit.CancelEdit);
             form.listView.Items[0].Text = edit.Label;
 
@@ -103,7 +106,11 @@ namespace pdfallinone
             module md = new module();
             md.MaxPage = 3;
             Assert.Equal(new int[] { 0, 2, 3, 4, 5, 6, 7 }, md.Pages("1,3-7,8"));
-            Assert.Equal(new int[] { 0, 1, 2 }, md.Pages(""));
+            Timer guard = Answer(null, true);
+            Assert.Equal(new int[] { 0, 1, 2 }, md.Pages(" "));
+            Assert.Equal(new int[] { 0, 2 }, md.Pages("1, 3"));
+            Assert.True(guard.Enabled, "no message box came up");
+            guard.Stop();
         }
     }
 }

@@ -19,6 +19,7 @@ namespace pdfallinone
         public void InsDelUpThenFillDsSeesTheRow()
         {
             module md = Fresh();
+            Assert.ThrowsAny<Exception>(() => md.InsDelUp("insert into tbl_none values (1)"));
             md.InsDelUp("insert into tbl_employee values (7, 'Ann', 'Lee')");
             DataSet ds = md.FillDs("select * from tbl_employee");
             Assert.Equal("Ann", ds.Tables[0].Rows[0]["Firstname"]);
