@@ -41,13 +41,13 @@ namespace pdfallinone
             con.Close();
         }
 
-        public void filllistbox(ListBox cmb, string qry, string fldName, string fldId)
+        public void filllistbox(ListBox lst, string qry, string fldName, string fldId)
         {
             DataSet ds = new DataSet();
             SqlDataAdapter adp = new SqlDataAdapter(qry, con);
             adp.Fill(ds);
-            cmb.DataSource = ds.Tables[0]; cmb.ValueMember = fldId;
-            cmb.DisplayMember = fldName;
+            lst.DataSource = ds.Tables[0]; lst.ValueMember = fldId;
+            lst.DisplayMember = fldName;
             con.Close();
         }
         public Boolean intVali(KeyPressEventArgs e)
@@ -100,7 +100,7 @@ namespace pdfallinone
             return true;
         }
 
- public void getclientinfo(Label l1,Label l3,string tktid){
+ public void getclientinfo(Label nameLabel,Label mobileLabel,string tktid){
           
 string str =  "select tbl_client.*,tbl_Ticket.ID idt,tbl_Ticket.TicketId,tbl_Ticket.ClientId" +
         "   from tbl_client , tbl_Ticket" +
@@ -115,8 +115,8 @@ string str =  "select tbl_client.*,tbl_Ticket.ID idt,tbl_Ticket.TicketId,tbl_Tic
              adp.Fill(ds);
             if (ds.Tables[0].Rows.Count > 0)
             {
-                l1.Text = ds.Tables[0].Rows[0]["F_name"].ToString() + ds.Tables[0].Rows[0]["L_name"].ToString();
-                l3.Text = ds.Tables[0].Rows[0]["Mobile"].ToString();
+                nameLabel.Text = ds.Tables[0].Rows[0]["F_name"].ToString() + ds.Tables[0].Rows[0]["L_name"].ToString();
+                mobileLabel.Text = ds.Tables[0].Rows[0]["Mobile"].ToString();
             }
 }
 public string getemployeeinfo(string id)
