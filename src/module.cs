@@ -83,9 +83,7 @@ namespace pdfallinone
         }
         public string formetround(string str)
         {
-            string strp = "";
-            strp = string.Format("{0,10}", str);
-            return strp;
+            return string.Format("{0,10}", str);
         }
 
 
@@ -164,12 +162,10 @@ public string getemployeeinfo(string id)
         }
         public string formatchange(string d)
         {
-            string str = "";
             try
             {
-                DateTime now = Convert.ToDateTime(d);
-                str = now.Day + "/" + now.Month + "/" + now.Year;
-                return str;
+                DateTime date = Convert.ToDateTime(d);
+                return date.Day + "/" + date.Month + "/" + date.Year;
             }
             catch (Exception)
             {
